@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using System.Data;
-using System.Configuration;
+using ConfigurationManager = DRAVATO.RuntimeConfiguration;
 using System.Net;
 using System.Reflection;
 using System.IO;
