@@ -6,10 +6,10 @@
 set -e
 cd "$(dirname "$0")/.."
 ROOT=$PWD
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadb >/dev/null; then
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadb >/dev/null || ! command -v openbox >/dev/null; then
   apt-get update
   DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends \
-    mono-devel mono-runtime libmono-system-windows-forms4.0-cil xvfb xauth mariadb-server
+    mono-devel mono-runtime libmono-system-windows-forms4.0-cil xvfb xauth openbox mariadb-server
 fi
 mariadb-admin ping >/dev/null 2>&1 || service mariadb start
 mariadb <<'SQL'
@@ -27,13 +27,15 @@ mkdir -p stubs/Server/www/media/PlugIns/1
 cp stubs/ZENVAREX_CameraManager/bin/Debug/net48/ZENVAREX_CameraManager.dll stubs/Server/www/media/PlugIns/1/1.dll
 pkill -f StandInServer.exe || true
 mono stubs/Server/bin/Debug/net48/StandInServer.exe 18080 "$ROOT/stubs/Server/www" > /tmp/StandInServer.log 2>&1 &
+trap "kill $!" EXIT
 sleep 1
 
 export http_proxy=http://127.0.0.1:18080 MONO_IOMAP=all
 display() { if [ -z "$DISPLAY" ]; then xvfb-run -a -s "-screen 0 1280x800x24" "$@"; else "$@"; fi; }
 if [ "$1" = test ]; then
-  display mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
-    tests/bin/Debug/net48/DRAVATO.Tests.exe -parallel none
+  # openbox: a window manager, without which no window can be minimized or maximized
+  display sh -c 'openbox & sleep 1; mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+    tests/bin/Debug/net48/DRAVATO.Tests.exe -parallel none -noshadow' 
 else
   cd 002_DRAVATO/bin/Debug/net48
   display mono DRAVATO.exe

@@ -23,7 +23,7 @@ namespace StandInServer
                 string file = Path.Combine(args[1], Uri.UnescapeDataString(url.AbsolutePath).TrimStart('/'));
                 byte[] body = null;
                 if (url.AbsolutePath.EndsWith("/ServiceBase.aspx"))
-                    body = Encoding.UTF8.GetBytes(url.GetLeftPart(UriPartial.Path).Replace("ServiceBase.aspx", ""));
+                    body = Encoding.UTF8.GetBytes("http://" + context.Request.UserHostName + url.AbsolutePath.Replace("ServiceBase.aspx", ""));
                 else if (File.Exists(file))
                     body = File.ReadAllBytes(file);
                 context.Response.StatusCode = body == null ? 404 : 200;

@@ -174,7 +174,7 @@ namespace DRAVATO.UI
         // Close All Open Forms and appalication 
         private void ExitApplication()
         {
-            for (int i = 0; i < this.MdiChildren.Length; i++)
+            for (int i = this.MdiChildren.Length - 1; i >= 0; i--)
             {
                 this.MdiChildren[i].Close();
             }
