@@ -28,7 +28,7 @@ cp stubs/ZENVAREX_CameraManager/bin/Debug/net48/ZENVAREX_CameraManager.dll stubs
 pkill -f StandInServer.exe || true
 mono stubs/Server/bin/Debug/net48/StandInServer.exe 18080 "$ROOT/stubs/Server/www" > /tmp/StandInServer.log 2>&1 &
 trap "kill $!" EXIT
-sleep 1
+until (echo > /dev/tcp/127.0.0.1/18080) 2>/dev/null; do sleep 0.2; done
 
 export http_proxy=http://127.0.0.1:18080 MONO_IOMAP=all
 display() { if [ -z "$DISPLAY" ]; then xvfb-run -a -s "-screen 0 1280x800x24" "$@"; else "$@"; fi; }
