@@ -1,6 +1,6 @@
 #!/bin/bash
 # Brings up what the program talks to, from stubs/, then starts the program (no argument) or runs the tests ("test"):
-# installs Mono, Xvfb and MariaDB when missing, starts MariaDB with the schema and the seed rows, builds,
+# installs Mono, Xvfb, openbox and MariaDB when missing, starts MariaDB with the schema and the seed rows, builds,
 # puts the sample plug-in where the stand-in server serves it as 1.dll and starts that server on port 18080.
 # The program's own addresses stay as they are: http_proxy points them at the stand-in server on this machine.
 set -e

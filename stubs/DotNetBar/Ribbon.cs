@@ -182,10 +182,9 @@ namespace DevComponents.DotNetBar
             {
                 if (child.IsDisposed || !child.Visible)
                     continue;
-                Form form = child;
-                ToolStripButton tab = new ToolStripButton(form.Text) { Tag = form };
-                tab.Click += delegate { form.Activate(); };
-                if (form == mdiForm.ActiveMdiChild)
+                ToolStripButton tab = new ToolStripButton(child.Text);
+                tab.Click += delegate { child.Activate(); };
+                if (child == mdiForm.ActiveMdiChild)
                 {
                     tab.Font = SelectedTabFont ?? tab.Font;
                     SelectedTab = tab;
