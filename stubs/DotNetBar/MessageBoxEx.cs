@@ -15,8 +15,9 @@ namespace DevComponents.DotNetBar
             AutoSize = true;
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
             Padding = new Padding(12);
-            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-            Controls.Add(new Label { Text = text, AutoSize = true, MaximumSize = new Size(480, 0), Dock = DockStyle.Top });
+            Label label = new Label { Text = text, AutoSize = true, Location = new Point(12, 12) };
+            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(12, label.PreferredSize.Height + 24) };
+            Controls.Add(label);
             Controls.Add(ok);
             AcceptButton = ok;
         }

@@ -67,9 +67,9 @@ namespace DRAVATO.UI
             
             // Url Request Yapılıyor
             HttpWebRequest wrqUrl = (HttpWebRequest)WebRequest.Create("http://www.zenbenex.example/media/ServiceBase.aspx");
-            HttpWebResponse wrsUrl = (HttpWebResponse)wrqUrl.GetResponse();
-            StreamReader srReader = new StreamReader(wrsUrl.GetResponseStream());
-            ConfigurationManager.AppSettings["ServiceBaseURL"] = srReader.ReadToEnd(); // Url setting içine atıyor.
+            using (HttpWebResponse wrsUrl = (HttpWebResponse)wrqUrl.GetResponse())
+            using (StreamReader srReader = new StreamReader(wrsUrl.GetResponseStream()))
+                ConfigurationManager.AppSettings["ServiceBaseURL"] = srReader.ReadToEnd(); // Url setting içine atıyor.
             
             // Create Database
             this.clsDatabase = new ZENVAREX_General_System.Database(true);
@@ -403,6 +403,8 @@ namespace DRAVATO.UI
                             iBarIndex = ii;
                         }
                     }
+                    if (iPanelIndex == -1) // a bar found in another panel doesn't serve the new panel
+                        iBarIndex = -1;
 
                     if (iPanelIndex == -1)
                     {
@@ -530,6 +532,7 @@ namespace DRAVATO.UI
                 iLoadingPercent = 100;
                 this.frmSplash.RefreshLoadingStatus();
             }
+            wc.Dispose();
         }
 
         /// <summary>
@@ -615,7 +618,7 @@ namespace DRAVATO.UI
         #endregion Notifayer
         
         public void SetAdPageURL(String strURL) {
-            this.BrowserAd.Url = new Uri(ConfigurationManager.AppSettings["MainFormAdURL"]);
+            this.BrowserAd.Url = new Uri(strURL);
             Application.DoEvents();
         }
 
