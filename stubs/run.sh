@@ -19,7 +19,7 @@ CREATE USER IF NOT EXISTS 'zenvarex'@'127.0.0.1' IDENTIFIED BY 'zenvarex';
 GRANT ALL ON zenvarex.* TO 'zenvarex'@'localhost';
 GRANT ALL ON zenvarex.* TO 'zenvarex'@'127.0.0.1';
 SQL
-mariadb zenvarex < 002_DRAVATO/sql/schema.sql
+mariadb zenvarex < DRAVATO/sql/schema.sql
 mariadb zenvarex < stubs/seed.sql
 
 dotnet build DRAVATO.slnx -nologo -v q
@@ -37,6 +37,6 @@ if [ "$1" = test ]; then
   display sh -c 'openbox & sleep 1; mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
     tests/bin/Debug/net48/DRAVATO.Tests.exe -parallel none -noshadow' 
 else
-  cd 002_DRAVATO/bin/Debug/net48
+  cd DRAVATO/bin/Debug/net48
   display mono DRAVATO.exe
 fi
