@@ -58,18 +58,3 @@ namespace DevComponents.DotNetBar.Controls
     {
     }
 }
-
-// Splash.cs imports these two namespaces and uses nothing of them.
-namespace DevComponents.DotNetBar.Metro
-{
-    internal static class NamespaceHolder
-    {
-    }
-}
-
-namespace DevComponents.DotNetBar.Layout
-{
-    internal static class NamespaceHolder
-    {
-    }
-}

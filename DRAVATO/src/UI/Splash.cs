@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Metro;
-using DevComponents.DotNetBar.Layout;
 
 namespace DRAVATO.UI
 {
