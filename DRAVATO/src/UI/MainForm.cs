@@ -21,7 +21,7 @@ namespace DRAVATO.UI
         // user-defined event handler
         public event EventHandler Minimize;
 
-        #region Gedecekler / Placeholders
+        #region Fields
 
         // Data
         private ZENVAREX_General_System.Database clsDatabase;
@@ -38,7 +38,7 @@ namespace DRAVATO.UI
         private Control[] cAll;
         private int iControlIndex;
         
-        #endregion Gedecekler / Placeholders
+        #endregion Fields
 
         #region Designer Controls
 
@@ -138,7 +138,7 @@ namespace DRAVATO.UI
 
 
             
-            // 1. Plan... Open Camera List Form
+            // Open Camera List Form
             try
             {
                 ButtonItem bButtonItem = new ButtonItem();
@@ -440,14 +440,14 @@ namespace DRAVATO.UI
                                 EventHandler eventHandler = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), this, strEventFunction);
                                 bButtonItem.AccessibleDescription = strAssemblyPath;
                                 bButtonItem.AlternateShortCutText = strClassName;
-                                bButtonItem.Click += new EventHandler(eventHandler);
+                                bButtonItem.Click += eventHandler;
                             }
                             else if (strClickOperation == "RunMethod")
                             {
                                 Assembly assembly = Assembly.LoadFrom(strAssemblyPath);
                                 Object objectandmethod = assembly.CreateInstance(strClassName);
                                 EventHandler eventHandler = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), objectandmethod, strEventFunction);
-                                bButtonItem.Click += new EventHandler(eventHandler);
+                                bButtonItem.Click += eventHandler;
                             }
                             /* Controllerlerin Eklenmesi*/
                             rBar.Items.Add(bButtonItem);
@@ -484,14 +484,14 @@ namespace DRAVATO.UI
                             EventHandler eventHandler = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), this, strEventFunction);
                             bButtonItem.AccessibleDescription = strAssemblyPath;
                             bButtonItem.AlternateShortCutText = strClassName;
-                            bButtonItem.Click += new EventHandler(eventHandler);
+                            bButtonItem.Click += eventHandler;
                         }
                         else if (strClickOperation == "RunMethod")
                         {
                             Assembly assembly = Assembly.LoadFrom(strAssemblyPath);
                             Object objectandmethod = assembly.CreateInstance(strClassName);
                             EventHandler eventHandler = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), objectandmethod, strEventFunction);
-                            bButtonItem.Click += new EventHandler(eventHandler);
+                            bButtonItem.Click += eventHandler;
                         }
                         /* Controllerlerin Eklenmesi*/
                         rBar.Items.Add(bButtonItem);
@@ -512,14 +512,14 @@ namespace DRAVATO.UI
                             EventHandler eventHandler = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), this, strEventFunction);
                             bButtonItem.AccessibleDescription = strAssemblyPath;
                             bButtonItem.AlternateShortCutText = strClassName;
-                            bButtonItem.Click += new EventHandler(eventHandler);
+                            bButtonItem.Click += eventHandler;
                         }
                         else if (strClickOperation == "RunMethod")
                         {
                             Assembly assembly = Assembly.LoadFrom(strAssemblyPath);
                             Object objectandmethod = assembly.CreateInstance(strClassName);
                             EventHandler eventHandler = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), objectandmethod, strEventFunction);
-                            bButtonItem.Click += new EventHandler(eventHandler);
+                            bButtonItem.Click += eventHandler;
                         }
 
                         RibbonBar rBar = (RibbonBar)this.cAll[iBarIndex];
@@ -630,7 +630,7 @@ namespace DRAVATO.UI
         /// <param name="e"></param>
         private void tmrAdPageURL_Tick(object sender, EventArgs e)
         {
-            String tmpURL = ConfigurationManager.AppSettings["MainFormAdURL"].ToString();
+            String tmpURL = ConfigurationManager.AppSettings["MainFormAdURL"];
 
             if (this.strLastAdURL != tmpURL)
             {
